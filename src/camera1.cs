@@ -1,0 +1,76 @@
+using UnityEngine;
+using System.Collections;
+
+public class camera1 : MonoBehaviour {
+	public Transform lookAt;
+	private Vector3 offset;
+	private Vector3 desiredposition ;
+	private float distance = 4f;
+	private float yOffset = 6.5f;
+	private float smoothSpeed = 4f;
+	
+	
+	// Use this for initialization
+	void Start () {
+		
+		// Starts 6.5 units above and 4 units behind the target.
+		offset = new Vector3 (0f, yOffset, -1f*distance);
+		smoothSpeed = 2.5f;
+		StartCoroutine (Do ());
+		
+	}
+	/// <summary>
+	/// Intro swing: after 1 s the view turns 90° about Y at speed 4, and Do1 raises the speed to 50
+	/// a second later.
+	/// </summary>
+	IEnumerator Do()
+	{
+		
+		yield return new WaitForSeconds (1);
+		offset = Quaternion.Euler (0, 90, 0) * offset;
+		smoothSpeed = 4f;
+		StartCoroutine (Do1 ());
+		
+	}
+	IEnumerator Do1()
+	{
+		yield return new WaitForSeconds (1);
+		smoothSpeed = 50f;
+		
+	}	// Update is called once per frame
+	void Update () {
+		
+	}
+	void FixedUpdate(){
+		desiredposition = lookAt.position + offset;
+		// Lerp's t is smoothSpeed * deltaTime; at 0.02 s steps, 4 gives 0.08 per step and 50 gives
+		// 1, a snap onto the target point.
+		transform.position = Vector3.Lerp (transform.position, desiredposition, smoothSpeed * Time.deltaTime);
+		transform.LookAt (lookAt.position+Vector3.up);
+	}
+	
+	
+	/// <summary>
+	/// Turns the offset only when passed true, but always restarts the smooth-then-snap timing.
+	/// </summary>
+	public void SlideCameraleft(bool left){
+		
+		if (left == true) {
+			offset = Quaternion.Euler (0, 90, 0) * offset;
+		}
+		
+		smoothSpeed = 4f;
+		StartCoroutine (Do1 ());
+	}
+	
+	
+	public void SlideCameraright(bool right){
+		
+		if (right == true) {
+			offset = Quaternion.Euler (0, -90, 0) * offset;
+		}
+		
+		smoothSpeed = 4f;
+		StartCoroutine (Do1 ());
+	}
+}
