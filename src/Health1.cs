@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Health1 : MonoBehaviour {
+	public static int Lives;
+
+	void Awake () {
+		Lives = PlayerPrefs.GetInt ("Lives");
+	}
+}
