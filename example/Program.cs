@@ -11,8 +11,8 @@ using UnityEngine.UI;
 public static class Program {
 	// The active scene's objects by name.
 	public static Dictionary<string, GameObject> objects = new Dictionary<string, GameObject> ();
-	static readonly string[] panels = { "Unlockpanel", "levelPanel", "unlockButtonn", "WellDone", "IAPPanel", "opts" };
-	static readonly string[] ballUI = { "Controll", "Pause", "save", "laod", "Text", "vedButton" };
+	public static readonly string[] panels = { "Unlockpanel", "levelPanel", "unlockButtonn", "WellDone", "IAPPanel", "opts" };
+	public static readonly string[] ballUI = { "Controll", "Pause", "save", "laod", "Text", "vedButton" };
 	static readonly string[] levelButtons = Enumerable.Range (2, 9).Select (n => "level" + n).Append ("level4free").ToArray ();
 
 	static void Main () {
@@ -102,7 +102,7 @@ public static class Program {
 		Engine.Run (0.02f);
 	}
 
-	static string Shown (IEnumerable<string> names) {
+	public static string Shown (IEnumerable<string> names) {
 		return string.Join (" ", names.Where (name => objects[name].activeSelf));
 	}
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -8,7 +7,6 @@ using Xunit;
 // static, so these tests stay in one class, which xunit runs one test at a time, and each starts afresh.
 public class GameTests {
 	static bool registered;
-	static readonly string[] ballUI = { "Controll", "Pause", "save", "laod", "Text", "vedButton" };
 
 	public GameTests () {
 		PlayerPrefs.DeleteAll ();
@@ -31,11 +29,6 @@ public class GameTests {
 
 	static string Scene () {
 		return SceneManager.GetActiveScene ().name;
-	}
-
-	static string Panels () {
-		string[] panels = { "Unlockpanel", "levelPanel", "unlockButtonn", "WellDone", "IAPPanel", "opts" };
-		return string.Join (" ", panels.Where (name => Get (name).activeSelf));
 	}
 
 	static void AssertAt (float x, float y, float z, Vector3 position) {
@@ -80,7 +73,7 @@ public class GameTests {
 		SceneManager.LoadScene ("Level" + level);
 		Program.Command ("finish");
 		Assert.Equal (1, PlayerPrefs.GetInt (key));
-		Assert.All (ballUI, name => Assert.False (Get (name).activeSelf));
+		Assert.All (Program.ballUI, name => Assert.False (Get (name).activeSelf));
 		Assert.False (Get ("Music").GetComponent<AudioSource> ().isPlaying);
 		Rigidbody ball = Get ("Ball").GetComponent<Rigidbody> ();
 		Engine.Run (0.36f);
@@ -102,7 +95,7 @@ public class GameTests {
 		Engine.Run (2);
 		Assert.Equal ("Level1", Scene ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("level2int"));
-		Assert.All (ballUI, name => Assert.True (Get (name).activeSelf));
+		Assert.All (Program.ballUI, name => Assert.True (Get (name).activeSelf));
 		Assert.True (Get ("Music").GetComponent<AudioSource> ().isPlaying);
 		Assert.Equal (RigidbodyConstraints.None, Get ("Ball").GetComponent<Rigidbody> ().constraints);
 	}
@@ -117,7 +110,7 @@ public class GameTests {
 		Assert.Equal (level4int, PlayerPrefs.GetInt ("level4int"));
 		Assert.Equal (left, Health1.Lives);
 		Assert.Equal (left, PlayerPrefs.GetInt ("Lives"));
-		Assert.Equal (level4int == 1 ? "levelPanel unlockButtonn WellDone" : "levelPanel unlockButtonn opts", Panels ());
+		Assert.Equal (level4int == 1 ? "levelPanel unlockButtonn WellDone" : "levelPanel unlockButtonn opts", Program.Shown (Program.panels));
 		SceneManager.LoadScene ("Menu");
 		Engine.Run (0.02f);
 		Assert.Equal (level4int == 1, ButtonOf ("level4").interactable);
@@ -138,7 +131,7 @@ public class GameTests {
 		};
 		for (int i = 0; i < steps.Length; i += 2) {
 			Program.Command (steps[i]);
-			Assert.Equal (steps[i + 1], Panels ());
+			Assert.Equal (steps[i + 1], Program.Shown (Program.panels));
 		}
 	}
 
