@@ -113,7 +113,8 @@ public static class Program {
 			Console.WriteLine ("Menu | open: " + string.Join (" ", open) + " | UnLock " + (objects["UnLock"].activeSelf ? "shown" : "hidden")
 				+ " | Lives " + Health1.Lives + " | panels: " + Shown (panels));
 		} else {
-			Console.WriteLine (scene + " | ball UI: " + (Shown (ballUI) == "" ? "hidden" : Shown (ballUI)) + " | music " + (objects["Music"].GetComponent<AudioSource> ().isPlaying ? "playing" : "stopped")
+			string ui = Shown (ballUI);
+			Console.WriteLine (scene + " | ball UI: " + (ui == "" ? "hidden" : ui) + " | music " + (objects["Music"].GetComponent<AudioSource> ().isPlaying ? "playing" : "stopped")
 				+ " | camera " + objects["Camera"].transform.position + " | ball " + objects["Ball"].GetComponent<Rigidbody> ().constraints + " | timeScale " + Time.timeScale);
 		}
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class Initiate : MonoBehaviour {
-	// The colour laid over the screen; its alpha rises from 0 to 1 during the fade.
+	// The colour laid over the screen; its alpha rises from 0 to the colour's own during the fade.
 	public Color color;
 
 	// Fades to the colour over the seconds of game time, then loads the scene.
