@@ -48,10 +48,8 @@ public class End6 : MonoBehaviour {
 			audio.Stop();
 			Text.SetActive(false);
 			vedButton.SetActive(false);
+			Initiate.Fade(scene, loadToColor, 1.7f);
 			StartCoroutine (Do ());
-			// With timeScale 0 the WaitForSeconds in Do never ends, so its constraint change never
-			// runs; this finish loads no scene and halts the game.
-			Time.timeScale = 0;
 			
 		}
 	}

@@ -8,6 +8,7 @@ public class camera1 : MonoBehaviour {
 	private float distance = 4f;
 	private float yOffset = 6.5f;
 	private float smoothSpeed = 4f;
+	private int timers;
 	
 	
 	// Use this for initialization
@@ -34,8 +35,10 @@ public class camera1 : MonoBehaviour {
 	}
 	IEnumerator Do1()
 	{
+		// Only the newest timer snaps, so a second slide gets its full second of smoothing.
+		int timer = ++timers;
 		yield return new WaitForSeconds (1);
-		smoothSpeed = 50f;
+		if (timer == timers) smoothSpeed = 50f;
 		
 	}	// Update is called once per frame
 	void Update () {

@@ -69,7 +69,6 @@ public class GameTests {
 	[InlineData (9, "level10int")]
 	[InlineData (10, "Level11")]
 	public void FinishSavesTheNextLevelAndFadesToTheMenu (int level, string key) {
-		bool halts = level == 6;
 		SceneManager.LoadScene ("Level" + level);
 		Program.Command ("finish");
 		Assert.Equal (1, PlayerPrefs.GetInt (key));
@@ -79,12 +78,12 @@ public class GameTests {
 		Engine.Run (0.36f);
 		Assert.Equal (RigidbodyConstraints.None, ball.constraints);
 		Engine.Run (0.06f);
-		Assert.Equal (halts ? RigidbodyConstraints.None : RigidbodyConstraints.FreezeRotation, ball.constraints);
+		Assert.Equal (RigidbodyConstraints.FreezeRotation, ball.constraints);
 		Engine.Run (1.2f);
 		Assert.Equal ("Level" + level, Scene ());
 		Engine.Run (0.1f);
-		Assert.Equal (halts ? "Level6" : "Menu", Scene ());
-		Assert.Equal (halts ? 0 : 1, Time.timeScale);
+		Assert.Equal ("Menu", Scene ());
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
