@@ -1,5 +1,5 @@
 // Replacement for the outside scene-fade helper Initiate, which no registry serves: a small working
-// fade written from its callers (End1-End5, End7-End10).
+// fade written from its callers (End1-End10).
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
