@@ -16,7 +16,7 @@ public class End6 : MonoBehaviour {
 	public string scene;
 	public Color loadToColor = Color.black;
 	
-	IEnumerator Do()
+	IEnumerator ResetConstraints()
 	{
 		
 		yield return new WaitForSeconds (0.4f);
@@ -49,7 +49,7 @@ public class End6 : MonoBehaviour {
 			Text.SetActive(false);
 			vedButton.SetActive(false);
 			Initiate.Fade(scene, loadToColor, 1.7f);
-			StartCoroutine (Do ());
+			StartCoroutine (ResetConstraints ());
 			
 		}
 	}

@@ -20,7 +20,7 @@ public class End8 : MonoBehaviour {
 	/// 0.4 s after the finish, resets the rigidbody constraints while the fade runs; needs a
 	/// Rigidbody on this object.
 	/// </summary>
-	IEnumerator Do()
+	IEnumerator ResetConstraints()
 	{
 		
 		yield return new WaitForSeconds (0.4f);
@@ -53,7 +53,7 @@ public class End8 : MonoBehaviour {
 			Text.SetActive(false);
 			vedButton.SetActive(false);
 			Initiate.Fade(scene, loadToColor, 1.7f);
-			StartCoroutine (Do ());
+			StartCoroutine (ResetConstraints ());
 			
 		}
 	}

@@ -13,7 +13,7 @@ public class End9 : MonoBehaviour {
 
 
 
-	IEnumerator Do(){
+	IEnumerator ResetConstraints(){
 		// The 0.4 second delay is shorter than the fade, so the body's constraints change while
 		// the fade is still running.
 		yield return new WaitForSeconds(0.4f);
@@ -39,7 +39,7 @@ public class End9 : MonoBehaviour {
 			vedButton.SetActive (false);
 			// The fade lasts 1.7 seconds.
 			Initiate.Fade(scene, loadToColor, 1.7f); 
-			StartCoroutine (Do());
+			StartCoroutine (ResetConstraints());
 
 
 
