@@ -17,23 +17,23 @@ public class camera1 : MonoBehaviour {
 		// Starts 6.5 units above and 4 units behind the target.
 		offset = new Vector3 (0f, yOffset, -1f*distance);
 		smoothSpeed = 2.5f;
-		StartCoroutine (Do ());
+		StartCoroutine (IntroSwing ());
 		
 	}
 	/// <summary>
-	/// Intro swing: after 1 s the view turns 90° about Y at speed 4, and Do1 raises the speed to 50
-	/// a second later.
+	/// Intro swing: after 1 s the view turns 90° about Y at speed 4, and SnapAfterTurn raises the
+	/// speed to 50 a second later.
 	/// </summary>
-	IEnumerator Do()
+	IEnumerator IntroSwing()
 	{
 		
 		yield return new WaitForSeconds (1);
 		offset = Quaternion.Euler (0, 90, 0) * offset;
 		smoothSpeed = 4f;
-		StartCoroutine (Do1 ());
+		StartCoroutine (SnapAfterTurn ());
 		
 	}
-	IEnumerator Do1()
+	IEnumerator SnapAfterTurn()
 	{
 		// Only the newest timer snaps, so a second slide gets its full second of smoothing.
 		int timer = ++timers;
@@ -63,7 +63,7 @@ public class camera1 : MonoBehaviour {
 		}
 		
 		smoothSpeed = 4f;
-		StartCoroutine (Do1 ());
+		StartCoroutine (SnapAfterTurn ());
 	}
 	
 	
@@ -74,6 +74,6 @@ public class camera1 : MonoBehaviour {
 		}
 		
 		smoothSpeed = 4f;
-		StartCoroutine (Do1 ());
+		StartCoroutine (SnapAfterTurn ());
 	}
 }
